@@ -12,6 +12,16 @@ namespace IntroEditor.Tests
 	{
 		private readonly string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 
+		// Under Mono, GDI+ opens and closes an X connection just before Windows Forms opens its
+		// own; this machine's Xvfb now and then drops a connection made right after a close,
+		// and the form then fails with "Could not open display". Doing the first one here, well
+		// ahead of any form, keeps the two apart.
+		static JobTests()
+		{
+			new System.Drawing.Font(System.Drawing.FontFamily.GenericSansSerif, 8).Dispose();
+			System.Threading.Thread.Sleep(100);
+		}
+
 		public JobTests()
 		{
 			Directory.CreateDirectory(dir);
