@@ -15,10 +15,11 @@ namespace DPP_Intro_Editor
 
 		private void cmdApri_Click(System.Object sender, System.EventArgs e)
 		{
-			// Clears the name and code from any earlier image so a failed check leaves no stale
-			// edition behind.
+			// Clears the name, code and open flag from any earlier image so a cancelled open or a
+			// failed check leaves no stale edition behind and save is refused until the next one.
 			modMain.NomeROM = "";
 			modMain.CodiceROM = "";
+			ROMAperta = false;
 
 			dlgOpen.Title = "Ouvrir ROM...";
 			dlgOpen.Filter = "ROM Nintendo DS (*.nds)|*.nds";
