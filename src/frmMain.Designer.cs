@@ -1109,15 +1109,15 @@ namespace DPP_Intro_Editor
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                System.EventHandler value_default = this.cmdApri_Click;
+                System.EventHandler handler = this.cmdApri_Click;
                 if (_cmdApri != null)
                 {
-                    _cmdApri.Click -= value_default;
+                    _cmdApri.Click -= handler;
                 }
                 _cmdApri = value;
                 if (_cmdApri != null)
                 {
-                    _cmdApri.Click += value_default;
+                    _cmdApri.Click += handler;
                 }
             }
         }
@@ -1129,15 +1129,15 @@ namespace DPP_Intro_Editor
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                System.EventHandler value_default = this.cmdSalva_Click;
+                System.EventHandler handler = this.cmdSalva_Click;
                 if (_cmdSalva != null)
                 {
-                    _cmdSalva.Click -= value_default;
+                    _cmdSalva.Click -= handler;
                 }
                 _cmdSalva = value;
                 if (_cmdSalva != null)
                 {
-                    _cmdSalva.Click += value_default;
+                    _cmdSalva.Click += handler;
                 }
             }
         }
@@ -1149,15 +1149,15 @@ namespace DPP_Intro_Editor
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                System.EventHandler value_default = this.cmbPKMN_SelectedIndexChanged;
+                System.EventHandler handler = this.cmbPKMN_SelectedIndexChanged;
                 if (_cmbPKMN != null)
                 {
-                    _cmbPKMN.SelectedIndexChanged -= value_default;
+                    _cmbPKMN.SelectedIndexChanged -= handler;
                 }
                 _cmbPKMN = value;
                 if (_cmbPKMN != null)
                 {
-                    _cmbPKMN.SelectedIndexChanged += value_default;
+                    _cmbPKMN.SelectedIndexChanged += handler;
                 }
             }
         }
@@ -1193,15 +1193,15 @@ namespace DPP_Intro_Editor
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                System.EventHandler value_default = this.CheckBox1_CheckedChanged;
+                System.EventHandler handler = this.CheckBox1_CheckedChanged;
                 if (_CheckBox1 != null)
                 {
-                    _CheckBox1.CheckedChanged -= value_default;
+                    _CheckBox1.CheckedChanged -= handler;
                 }
                 _CheckBox1 = value;
                 if (_CheckBox1 != null)
                 {
-                    _CheckBox1.CheckedChanged += value_default;
+                    _CheckBox1.CheckedChanged += handler;
                 }
             }
         }
