@@ -8,7 +8,7 @@ using Xunit;
 namespace IntroEditor.Tests
 {
 	// One class, so that xunit never builds two forms at once on different threads.
-	public class JobTests : IDisposable
+	public class IntroEditorTests : IDisposable
 	{
 		private readonly string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 
@@ -16,13 +16,13 @@ namespace IntroEditor.Tests
 		// own; this machine's Xvfb now and then drops a connection made right after a close,
 		// and the form then fails with "Could not open display". Doing the first one here, well
 		// ahead of any form, keeps the two apart.
-		static JobTests()
+		static IntroEditorTests()
 		{
 			new System.Drawing.Font(System.Drawing.FontFamily.GenericSansSerif, 8).Dispose();
 			System.Threading.Thread.Sleep(100);
 		}
 
-		public JobTests()
+		public IntroEditorTests()
 		{
 			Directory.CreateDirectory(dir);
 		}
